@@ -1,0 +1,190 @@
+namespace uninstHKS
+{
+    [global::Microsoft.VisualBasic.CompilerServices.DesignerGenerated]
+    public class Frm_Uninst : global::System.Windows.Forms.Form
+    {
+        private global::System.ComponentModel.IContainer components;
+        private string strMySoftwareAppName;
+        private string strMsgboxTitlePromptText;
+        private string strExceptMsgboxPromptText;
+        private string strMySoftwareAppVersion;
+
+        public Frm_Uninst()
+        {
+            this.Shown += this.Frm_Uninst_Shown;
+            this.strMySoftwareAppName = "持持账务管理系统";
+            this.strMsgboxTitlePromptText = "系统提示";
+            this.strExceptMsgboxPromptText = "系统无法完成该操作，原因是：";
+            this.strMySoftwareAppVersion = "4.2.2.3";
+            this.InitializeComponent();
+        }
+
+        private void uninstall()
+        {
+            try
+            {
+                global::System.Diagnostics.Process currentProcess = global::System.Diagnostics.Process.GetCurrentProcess();
+                if (global::System.Diagnostics.Process.GetProcessesByName(currentProcess.ProcessName).Length > 1)
+                { global::Microsoft.VisualBasic.Interaction.MsgBox("卸载程序 已经运行了，请先退出或在任务管理器结束它再试！", global::Microsoft.VisualBasic.MsgBoxStyle.Exclamation, this.strMsgboxTitlePromptText); }
+                else
+                {
+                    foreach (global::System.Diagnostics.Process item in global::System.Diagnostics.Process.GetProcessesByName(currentProcess.ProcessName))
+                    { if (item.Id != currentProcess.Id && item.MainModule.FileName == currentProcess.MainModule.FileName) item.Kill(); }
+                    bool mainAppRunning = false;
+                    foreach (global::System.Diagnostics.Process item in global::System.Diagnostics.Process.GetProcesses())
+                    {
+                        if (item.ProcessName == "JYHKS")
+                        {
+                            global::Microsoft.VisualBasic.Interaction.MsgBox("检测到 " + this.strMySoftwareAppName + " 正在运行，请先退出系统后再尝试进行卸载！！", global::Microsoft.VisualBasic.MsgBoxStyle.Exclamation, this.strMsgboxTitlePromptText);
+                            mainAppRunning = true;
+                            break;
+                        }
+                    }
+                    if (!mainAppRunning && global::Microsoft.VisualBasic.Interaction.MsgBox("您确定要卸载 " + this.strMySoftwareAppName + " 吗？", global::Microsoft.VisualBasic.MsgBoxStyle.YesNo | global::Microsoft.VisualBasic.MsgBoxStyle.Critical | global::Microsoft.VisualBasic.MsgBoxStyle.Question, this.strMsgboxTitlePromptText) != global::Microsoft.VisualBasic.MsgBoxResult.No)
+                    {
+                        this.deleteCurrAppStartupRun();
+                        string text = this.strMySoftwareAppName + " " + this.strMySoftwareAppVersion;
+                        string text2 = "SOFTWARE\\WOW6432Node\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\" + text;
+                        global::Microsoft.Win32.RegistryKey value = global::Microsoft.Win32.Registry.LocalMachine.OpenSubKey(text2);
+                        if (global::Microsoft.VisualBasic.Information.IsNothing(value))
+                        {
+                            text2 = "SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\" + text;
+                            value = global::Microsoft.Win32.Registry.LocalMachine.OpenSubKey(text2);
+                        }
+                        if (global::Microsoft.VisualBasic.Information.IsNothing(value))
+                        {
+                            global::Microsoft.VisualBasic.Interaction.MsgBox("当前系统没有安装【" + this.strMySoftwareAppName + this.strMySoftwareAppVersion + "】版本，无法完成卸载！", global::Microsoft.VisualBasic.MsgBoxStyle.Exclamation, this.strMsgboxTitlePromptText);
+                        }
+                        else
+                        {
+                            string text3 = value.GetValue("UninstallPath").ToString();
+                            if (global::Microsoft.VisualBasic.Strings.Len(text3) <= 0)
+                            {
+                                global::Microsoft.VisualBasic.Interaction.MsgBox("读取软件安装信息路径错误，无法完成卸载！", global::Microsoft.VisualBasic.MsgBoxStyle.Exclamation, this.strMsgboxTitlePromptText);
+                            }
+                            else
+                            {
+                                int index = global::Microsoft.VisualBasic.Strings.InStrRev(text3, "\\", -1, global::Microsoft.VisualBasic.CompareMethod.Binary);
+                                string text4 = global::Microsoft.VisualBasic.Strings.Mid(text3, 1, index - 1);
+                                string text5 = global::Microsoft.VisualBasic.Strings.Mid(text3, index + 1, global::Microsoft.VisualBasic.Strings.Len(text3) - index);
+                                index = global::Microsoft.VisualBasic.Strings.InStr(text5, "/", global::Microsoft.VisualBasic.CompareMethod.Binary);
+                                string text6 = global::Microsoft.VisualBasic.Strings.Mid(text5, 1, index - 1);
+                                text5 = global::Microsoft.VisualBasic.Strings.Mid(text5, global::Microsoft.VisualBasic.Strings.Len(text6) + 1, global::Microsoft.VisualBasic.Strings.Len(text5) - global::Microsoft.VisualBasic.Strings.Len(text6));
+                                var startInfo = new global::System.Diagnostics.ProcessStartInfo();
+                                string systemDirectory = global::System.Environment.SystemDirectory;
+                                startInfo.WorkingDirectory = systemDirectory;
+                                startInfo.FileName = "MsiExec.exe";
+                                startInfo.Arguments = text5 + " /qr";
+                                try
+                                {
+                                    global::System.Diagnostics.Process.Start(startInfo);
+                                }
+                                catch (global::System.Exception)
+                                {
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+            catch (global::System.Exception ex2)
+            {
+                global::System.Exception ex = ex2;
+                global::Microsoft.VisualBasic.Interaction.MsgBox(this.strExceptMsgboxPromptText + "\r\n" + ex.Message, global::Microsoft.VisualBasic.MsgBoxStyle.Exclamation, this.strMsgboxTitlePromptText);
+            }
+            this.exitThisApp();
+        }
+
+        private void exitThisApp()
+        {
+            try
+            {
+                global::System.Windows.Forms.Application.Exit();
+            }
+            catch (global::System.Exception ex2)
+            {
+                global::System.Exception ex = ex2;
+                global::Microsoft.VisualBasic.Interaction.MsgBox(this.strExceptMsgboxPromptText + "\r\n" + ex.Message, global::Microsoft.VisualBasic.MsgBoxStyle.Exclamation, this.strMsgboxTitlePromptText);
+            }
+        }
+
+        private void deleteCurrAppStartupRun()
+        {
+            try
+            {
+                string subKeyName = "SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run";
+                string text = global::System.Windows.Forms.Application.StartupPath + "\\JYHKS.exe";
+                if (!global::System.IO.File.Exists(text))
+                {
+                    return;
+                }
+                string fileName = global::System.IO.Path.GetFileName(text);
+                global::Microsoft.Win32.RegistryKey registryKey = global::Microsoft.Win32.Registry.CurrentUser.OpenSubKey(subKeyName, true);
+                if (!global::Microsoft.VisualBasic.Information.IsNothing(registryKey))
+                {
+                    object value = registryKey.GetValue(fileName);
+                    if (!global::Microsoft.VisualBasic.Information.IsNothing(global::System.Runtime.CompilerServices.RuntimeHelpers.GetObjectValue(value)))
+                    {
+                        registryKey.DeleteValue(fileName);
+                    }
+                    value = null;
+                }
+                registryKey.Close();
+                registryKey = null;
+            }
+            catch (global::System.Exception)
+            {
+            }
+        }
+
+        private void Frm_Uninst_Shown(object sender, global::System.EventArgs e)
+        {
+            try
+            {
+                this.Visible = false;
+                this.uninstall();
+            }
+            catch (global::System.Exception ex2)
+            {
+                global::System.Exception ex = ex2;
+                global::Microsoft.VisualBasic.Interaction.MsgBox(this.strExceptMsgboxPromptText + "\r\n" + ex.Message, global::Microsoft.VisualBasic.MsgBoxStyle.Exclamation, this.strMsgboxTitlePromptText);
+            }
+        }
+
+        [global::System.Diagnostics.DebuggerStepThrough]
+        private void InitializeComponent()
+        {
+            global::System.ComponentModel.ComponentResourceManager resources = new global::System.ComponentModel.ComponentResourceManager(typeof(Frm_Uninst));
+            this.SuspendLayout();
+            this.AutoScaleDimensions = new global::System.Drawing.SizeF(6f, 12f);
+            this.AutoScaleMode = global::System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new global::System.Drawing.Size(1, 1);
+            this.ControlBox = false;
+            this.FormBorderStyle = global::System.Windows.Forms.FormBorderStyle.None;
+            this.Icon = ((global::System.Drawing.Icon)resources.GetObject("$this.Icon"));
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "Frm_Uninst";
+            this.ShowInTaskbar = false;
+            this.StartPosition = global::System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.Text = "卸载软件";
+            this.ResumeLayout(false);
+        }
+
+        [global::System.Diagnostics.DebuggerNonUserCode]
+        protected override void Dispose(bool disposing)
+        {
+            try
+            {
+                if (disposing && components != null)
+                {
+                    components.Dispose();
+                }
+            }
+            finally
+            {
+                base.Dispose(disposing);
+            }
+        }
+    }
+}
