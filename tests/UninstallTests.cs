@@ -103,7 +103,6 @@ public class UninstallTests : IDisposable
         SeedUninstallKey(Wow, "C:\\Windows\\System32\\MsiExec.exe /X{5E1A6C0B-2D3F-4A7B-9C8D-0E1F2A3B4C5D}");
         string jyhks = Path.Combine(dir, "JYHKS");
         File.Copy("/bin/sleep", jyhks);
-        File.SetUnixFileMode(jyhks, UnixFileMode.UserRead | UnixFileMode.UserExecute);
         using var mainProgram = Process.Start(jyhks, "60");
         try { Uninstall("OK"); }
         finally { mainProgram.Kill(); }
