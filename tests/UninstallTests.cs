@@ -12,6 +12,7 @@ public class UninstallTests : IDisposable
 {
     const string App = "持持账务管理系统 4.2.2.3";
     const string Wow = "SOFTWARE\\WOW6432Node\\Microsoft\\Windows\\CurrentVersion\\Uninstall";
+    const string Installed = "C:\\Windows\\System32\\MsiExec.exe /X{5E1A6C0B-2D3F-4A7B-9C8D-0E1F2A3B4C5D}";
     static readonly string Root = typeof(UninstallTests).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().Single(a => a.Key == "Root").Value;
     readonly string dir = Directory.CreateTempSubdirectory("uninstHKS").FullName;
     readonly string runValues, msiLog;
@@ -30,9 +31,10 @@ public class UninstallTests : IDisposable
     string Seed(string hive, string key, string name, string value)
     {
         string folder = Path.Combine(dir, hive, key.Replace('\\', '/').ToLowerInvariant());
+        string file = Path.Combine(folder, "values.xml");
         Directory.CreateDirectory(folder);
-        File.WriteAllText(Path.Combine(folder, "values.xml"), $"<values><value name=\"{name}\" type=\"string\">{value}</value></values>");
-        return Path.Combine(folder, "values.xml");
+        File.WriteAllText(file, $"<values><value name=\"{name}\" type=\"string\">{value}</value></values>");
+        return file;
     }
 
     void SeedUninstallKey(string parent, string uninstallPath) => Seed("hklm/LocalMachine", $"{parent}\\{App}", "UninstallPath", uninstallPath);
@@ -81,7 +83,7 @@ public class UninstallTests : IDisposable
     [Fact]
     public void UninstallStartsWindowsInstallerAndRemovesTheRunValue()
     {
-        SeedUninstallKey(Wow, "C:\\Windows\\System32\\MsiExec.exe /X{5E1A6C0B-2D3F-4A7B-9C8D-0E1F2A3B4C5D}");
+        SeedUninstallKey(Wow, Installed);
         Uninstall("Yes");
         Assert.Equal("MsiExec /X{5E1A6C0B-2D3F-4A7B-9C8D-0E1F2A3B4C5D} /qr", MsiExecCall);
         Assert.False(RunValueKept);
@@ -100,7 +102,7 @@ public class UninstallTests : IDisposable
     [Fact]
     public void RefusesWhileTheMainProgramRuns()
     {
-        SeedUninstallKey(Wow, "C:\\Windows\\System32\\MsiExec.exe /X{5E1A6C0B-2D3F-4A7B-9C8D-0E1F2A3B4C5D}");
+        SeedUninstallKey(Wow, Installed);
         string jyhks = Path.Combine(dir, "JYHKS");
         File.Copy("/bin/sleep", jyhks);
         using var mainProgram = Process.Start(jyhks, "60");
@@ -113,7 +115,7 @@ public class UninstallTests : IDisposable
     [Fact]
     public void RefusesWhenNoIsAnswered()
     {
-        SeedUninstallKey(Wow, "C:\\Windows\\System32\\MsiExec.exe /X{5E1A6C0B-2D3F-4A7B-9C8D-0E1F2A3B4C5D}");
+        SeedUninstallKey(Wow, Installed);
         Uninstall("No");
         Assert.Null(MsiExecCall);
         Assert.True(RunValueKept);
