@@ -40,7 +40,7 @@ namespace uninstHKS
                             break;
                         }
                     }
-                    if (!mainAppRunning && global::Microsoft.VisualBasic.Interaction.MsgBox("您确定要卸载 " + this.strMySoftwareAppName + " 吗？", global::Microsoft.VisualBasic.MsgBoxStyle.YesNo | global::Microsoft.VisualBasic.MsgBoxStyle.Critical | global::Microsoft.VisualBasic.MsgBoxStyle.Question, this.strMsgboxTitlePromptText) != global::Microsoft.VisualBasic.MsgBoxResult.No)
+                    if (!mainAppRunning && global::Microsoft.VisualBasic.Interaction.MsgBox("您确定要卸载 " + this.strMySoftwareAppName + " 吗？", global::Microsoft.VisualBasic.MsgBoxStyle.YesNo | global::Microsoft.VisualBasic.MsgBoxStyle.Question, this.strMsgboxTitlePromptText) != global::Microsoft.VisualBasic.MsgBoxResult.No)
                     {
                         this.deleteCurrAppStartupRun();
                         string text = this.strMySoftwareAppName + " " + this.strMySoftwareAppVersion;
@@ -58,6 +58,7 @@ namespace uninstHKS
                         else
                         {
                             string text3 = value.GetValue("UninstallPath").ToString();
+                            value.Close();
                             if (global::Microsoft.VisualBasic.Strings.Len(text3) <= 0)
                             {
                                 global::Microsoft.VisualBasic.Interaction.MsgBox("读取软件安装信息路径错误，无法完成卸载！", global::Microsoft.VisualBasic.MsgBoxStyle.Exclamation, this.strMsgboxTitlePromptText);
@@ -79,8 +80,10 @@ namespace uninstHKS
                                 {
                                     global::System.Diagnostics.Process.Start(startInfo);
                                 }
-                                catch (global::System.Exception)
+                                catch (global::System.Exception ex2)
                                 {
+                                    global::System.Exception ex = ex2;
+                                    global::Microsoft.VisualBasic.Interaction.MsgBox(this.strExceptMsgboxPromptText + "\r\n" + ex.Message, global::Microsoft.VisualBasic.MsgBoxStyle.Exclamation, this.strMsgboxTitlePromptText);
                                 }
                             }
                         }
