@@ -80,9 +80,8 @@ namespace uninstHKS
                                 {
                                     global::System.Diagnostics.Process.Start(startInfo);
                                 }
-                                catch (global::System.Exception ex2)
+                                catch (global::System.Exception ex)
                                 {
-                                    global::System.Exception ex = ex2;
                                     global::Microsoft.VisualBasic.Interaction.MsgBox(this.strExceptMsgboxPromptText + "\r\n" + ex.Message, global::Microsoft.VisualBasic.MsgBoxStyle.Exclamation, this.strMsgboxTitlePromptText);
                                 }
                             }
@@ -90,9 +89,8 @@ namespace uninstHKS
                     }
                 }
             }
-            catch (global::System.Exception ex2)
+            catch (global::System.Exception ex)
             {
-                global::System.Exception ex = ex2;
                 global::Microsoft.VisualBasic.Interaction.MsgBox(this.strExceptMsgboxPromptText + "\r\n" + ex.Message, global::Microsoft.VisualBasic.MsgBoxStyle.Exclamation, this.strMsgboxTitlePromptText);
             }
             this.exitThisApp();
@@ -104,9 +102,8 @@ namespace uninstHKS
             {
                 global::System.Windows.Forms.Application.Exit();
             }
-            catch (global::System.Exception ex2)
+            catch (global::System.Exception ex)
             {
-                global::System.Exception ex = ex2;
                 global::Microsoft.VisualBasic.Interaction.MsgBox(this.strExceptMsgboxPromptText + "\r\n" + ex.Message, global::Microsoft.VisualBasic.MsgBoxStyle.Exclamation, this.strMsgboxTitlePromptText);
             }
         }
@@ -147,9 +144,8 @@ namespace uninstHKS
                 this.Visible = false;
                 this.uninstall();
             }
-            catch (global::System.Exception ex2)
+            catch (global::System.Exception ex)
             {
-                global::System.Exception ex = ex2;
                 global::Microsoft.VisualBasic.Interaction.MsgBox(this.strExceptMsgboxPromptText + "\r\n" + ex.Message, global::Microsoft.VisualBasic.MsgBoxStyle.Exclamation, this.strMsgboxTitlePromptText);
             }
         }
