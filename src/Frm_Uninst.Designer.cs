@@ -43,39 +43,39 @@ namespace uninstHKS
                     if (!mainAppRunning && global::Microsoft.VisualBasic.Interaction.MsgBox("您确定要卸载 " + this.strMySoftwareAppName + " 吗？", global::Microsoft.VisualBasic.MsgBoxStyle.YesNo | global::Microsoft.VisualBasic.MsgBoxStyle.Question, this.strMsgboxTitlePromptText) != global::Microsoft.VisualBasic.MsgBoxResult.No)
                     {
                         this.deleteCurrAppStartupRun();
-                        string text = this.strMySoftwareAppName + " " + this.strMySoftwareAppVersion;
-                        string text2 = "SOFTWARE\\WOW6432Node\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\" + text;
-                        global::Microsoft.Win32.RegistryKey value = global::Microsoft.Win32.Registry.LocalMachine.OpenSubKey(text2);
-                        if (global::Microsoft.VisualBasic.Information.IsNothing(value))
+                        string uninstallKeyName = this.strMySoftwareAppName + " " + this.strMySoftwareAppVersion;
+                        string uninstallKeyPath = "SOFTWARE\\WOW6432Node\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\" + uninstallKeyName;
+                        global::Microsoft.Win32.RegistryKey uninstallKey = global::Microsoft.Win32.Registry.LocalMachine.OpenSubKey(uninstallKeyPath);
+                        if (global::Microsoft.VisualBasic.Information.IsNothing(uninstallKey))
                         {
-                            text2 = "SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\" + text;
-                            value = global::Microsoft.Win32.Registry.LocalMachine.OpenSubKey(text2);
+                            uninstallKeyPath = "SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\" + uninstallKeyName;
+                            uninstallKey = global::Microsoft.Win32.Registry.LocalMachine.OpenSubKey(uninstallKeyPath);
                         }
-                        if (global::Microsoft.VisualBasic.Information.IsNothing(value))
+                        if (global::Microsoft.VisualBasic.Information.IsNothing(uninstallKey))
                         {
                             global::Microsoft.VisualBasic.Interaction.MsgBox("当前系统没有安装【" + this.strMySoftwareAppName + this.strMySoftwareAppVersion + "】版本，无法完成卸载！", global::Microsoft.VisualBasic.MsgBoxStyle.Exclamation, this.strMsgboxTitlePromptText);
                         }
                         else
                         {
-                            string text3 = value.GetValue("UninstallPath").ToString();
-                            value.Close();
-                            if (global::Microsoft.VisualBasic.Strings.Len(text3) <= 0)
+                            string uninstallPath = uninstallKey.GetValue("UninstallPath").ToString();
+                            uninstallKey.Close();
+                            if (global::Microsoft.VisualBasic.Strings.Len(uninstallPath) <= 0)
                             {
                                 global::Microsoft.VisualBasic.Interaction.MsgBox("读取软件安装信息路径错误，无法完成卸载！", global::Microsoft.VisualBasic.MsgBoxStyle.Exclamation, this.strMsgboxTitlePromptText);
                             }
                             else
                             {
-                                int index = global::Microsoft.VisualBasic.Strings.InStrRev(text3, "\\", -1, global::Microsoft.VisualBasic.CompareMethod.Binary);
-                                string text4 = global::Microsoft.VisualBasic.Strings.Mid(text3, 1, index - 1);
-                                string text5 = global::Microsoft.VisualBasic.Strings.Mid(text3, index + 1, global::Microsoft.VisualBasic.Strings.Len(text3) - index);
-                                index = global::Microsoft.VisualBasic.Strings.InStr(text5, "/", global::Microsoft.VisualBasic.CompareMethod.Binary);
-                                string text6 = global::Microsoft.VisualBasic.Strings.Mid(text5, 1, index - 1);
-                                text5 = global::Microsoft.VisualBasic.Strings.Mid(text5, global::Microsoft.VisualBasic.Strings.Len(text6) + 1, global::Microsoft.VisualBasic.Strings.Len(text5) - global::Microsoft.VisualBasic.Strings.Len(text6));
+                                int index = global::Microsoft.VisualBasic.Strings.InStrRev(uninstallPath, "\\", -1, global::Microsoft.VisualBasic.CompareMethod.Binary);
+                                string installerDirectory = global::Microsoft.VisualBasic.Strings.Mid(uninstallPath, 1, index - 1);
+                                string installerCommand = global::Microsoft.VisualBasic.Strings.Mid(uninstallPath, index + 1, global::Microsoft.VisualBasic.Strings.Len(uninstallPath) - index);
+                                index = global::Microsoft.VisualBasic.Strings.InStr(installerCommand, "/", global::Microsoft.VisualBasic.CompareMethod.Binary);
+                                string installerFileName = global::Microsoft.VisualBasic.Strings.Mid(installerCommand, 1, index - 1);
+                                installerCommand = global::Microsoft.VisualBasic.Strings.Mid(installerCommand, global::Microsoft.VisualBasic.Strings.Len(installerFileName) + 1, global::Microsoft.VisualBasic.Strings.Len(installerCommand) - global::Microsoft.VisualBasic.Strings.Len(installerFileName));
                                 var startInfo = new global::System.Diagnostics.ProcessStartInfo();
                                 string systemDirectory = global::System.Environment.SystemDirectory;
                                 startInfo.WorkingDirectory = systemDirectory;
                                 startInfo.FileName = "MsiExec.exe";
-                                startInfo.Arguments = text5 + " /qr";
+                                startInfo.Arguments = installerCommand + " /qr";
                                 try
                                 {
                                     global::System.Diagnostics.Process.Start(startInfo);
@@ -113,12 +113,12 @@ namespace uninstHKS
             try
             {
                 string subKeyName = "SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run";
-                string text = global::System.Windows.Forms.Application.StartupPath + "\\JYHKS.exe";
-                if (!global::System.IO.File.Exists(text))
+                string mainAppPath = global::System.Windows.Forms.Application.StartupPath + "\\JYHKS.exe";
+                if (!global::System.IO.File.Exists(mainAppPath))
                 {
                     return;
                 }
-                string fileName = global::System.IO.Path.GetFileName(text);
+                string fileName = global::System.IO.Path.GetFileName(mainAppPath);
                 global::Microsoft.Win32.RegistryKey registryKey = global::Microsoft.Win32.Registry.CurrentUser.OpenSubKey(subKeyName, true);
                 if (!global::Microsoft.VisualBasic.Information.IsNothing(registryKey))
                 {
