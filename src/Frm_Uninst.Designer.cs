@@ -72,8 +72,7 @@ namespace uninstHKS
                                 string installerFileName = global::Microsoft.VisualBasic.Strings.Mid(installerCommand, 1, index - 1);
                                 installerCommand = global::Microsoft.VisualBasic.Strings.Mid(installerCommand, global::Microsoft.VisualBasic.Strings.Len(installerFileName) + 1, global::Microsoft.VisualBasic.Strings.Len(installerCommand) - global::Microsoft.VisualBasic.Strings.Len(installerFileName));
                                 var startInfo = new global::System.Diagnostics.ProcessStartInfo();
-                                string systemDirectory = global::System.Environment.SystemDirectory;
-                                startInfo.WorkingDirectory = systemDirectory;
+                                startInfo.WorkingDirectory = global::System.Environment.SystemDirectory;
                                 startInfo.FileName = "MsiExec.exe";
                                 startInfo.Arguments = installerCommand + " /qr";
                                 try
@@ -123,7 +122,7 @@ namespace uninstHKS
                 if (!global::Microsoft.VisualBasic.Information.IsNothing(registryKey))
                 {
                     object value = registryKey.GetValue(fileName);
-                    if (!global::Microsoft.VisualBasic.Information.IsNothing(global::System.Runtime.CompilerServices.RuntimeHelpers.GetObjectValue(value)))
+                    if (!global::Microsoft.VisualBasic.Information.IsNothing(value))
                     {
                         registryKey.DeleteValue(fileName);
                     }
