@@ -5,9 +5,7 @@ namespace uninstHKS.My
     using System.ComponentModel;
     using System.Configuration;
     using System.Diagnostics;
-    using System.Threading;
     using Microsoft.VisualBasic.ApplicationServices;
-    using Microsoft.VisualBasic.CompilerServices;
 
     [EditorBrowsable(EditorBrowsableState.Advanced), GeneratedCode("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "12.0.0.0")]
     internal sealed class MySettings : ApplicationSettingsBase
@@ -20,26 +18,14 @@ namespace uninstHKS.My
         {
             get
             {
-                bool lockTaken;
                 if (!addedHandler)
                 {
-                    object obj2 = addedHandlerLockObject;
-                    ObjectFlowControl.CheckForSyncLockOnValueType(obj2);
-                    lockTaken = false;
-                    try
+                    lock (addedHandlerLockObject)
                     {
-                        Monitor.Enter(obj2, ref lockTaken);
                         if (!addedHandler)
                         {
                             MyProject.Application.Shutdown += new ShutdownEventHandler(MySettings.AutoSaveSettings);
                             addedHandler = true;
-                        }
-                    }
-                    finally
-                    {
-                        if (lockTaken)
-                        {
-                            Monitor.Exit(obj2);
                         }
                     }
                 }
