@@ -21,8 +21,7 @@ namespace uninstHKS.My.Resources
             {
                 if (object.ReferenceEquals(resourceMan, null))
                 {
-                    ResourceManager manager = new ResourceManager("uninstHKS.Resources", typeof(global::uninstHKS.My.Resources.Resources).Assembly);
-                    resourceMan = manager;
+                    resourceMan = new ResourceManager("uninstHKS.Resources", typeof(global::uninstHKS.My.Resources.Resources).Assembly);
                 }
                 return resourceMan;
             }
